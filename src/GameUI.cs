@@ -302,6 +302,10 @@ public class GameUI : MonoBehaviour
             moderId.CrossHairShowFalg=true;
             Every_Panel.gameObject.SetActive(true);
             Speed_Panel.gameObject.SetActive(true);
+            if(play)
+            {
+            	play.Active = true;
+            }
     }
     //进入主界面
     public void Succes_Main_Button()
@@ -408,6 +412,7 @@ public class GameUI : MonoBehaviour
     }
     public void Showdead()
     {
+        Mode = 1;
     }
     public void StopFunc()
     {

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class modernID : MonoBehaviour
+{
+    public bool CrossHairShowFalg = true;
+    public bool IndiCatDontShowFlag;
+}

@@ -101,7 +101,7 @@ public class GameUITests
             Assert.False(ui.timeUILabel.gameObject.activeSelf || ui.uiLabel.activeSelf);
             Assert.Equal(0, Time.timeScale);
             Assert.True(AudioListener.pause && GlovalScripts.focusShowflag);
-            Assert.False(Example.player.Active || Example.crossHair.CrossHairShowFalg || Example.indicator.IndiCatDontShowFlag);
+            Assert.False(Example.player.Active || Example.crossHair.CrossHairShowFalg || Example.indicator.IndiCatDontShowFlag || GlovalScripts.inShowFlag);
             Assert.Equal(1, Ads(2));
         }
     }
@@ -110,14 +110,14 @@ public class GameUITests
     public void ResumeButtonBringsTheGameBackAndRearmsThePauseAd()
     {
         GameUI ui = Start(2);
-        Example.Run("esc");
+        Example.Run("StopFunc");
         Example.Run("Resume_Button");
         Assert.Equal(0, ui.Mode);
         Assert.False(ui.Pause_Panel.activeSelf);
         Assert.True(ui.Every_Panel.activeSelf && ui.Speed_Panel.activeSelf && ui.uiLabel.activeSelf && ui.timeUILabel.gameObject.activeSelf);
         Assert.Equal(1, Time.timeScale);
         Assert.False(AudioListener.pause || GlovalScripts.focusShowflag);
-        Assert.True(Example.player.Active && Example.crossHair.CrossHairShowFalg && Example.indicator.IndiCatDontShowFlag);
+        Assert.True(Example.player.Active && Example.crossHair.CrossHairShowFalg && Example.indicator.IndiCatDontShowFlag && GlovalScripts.inShowFlag);
         Example.Run("esc");
         Assert.Equal(2, Ads(2));
     }

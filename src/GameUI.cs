@@ -268,7 +268,7 @@ public class GameUI : MonoBehaviour
             Time.timeScale = 0;
             Every_Panel.gameObject.SetActive(false);
             Speed_Panel.gameObject.SetActive(false);
-	    moderId.IndiCatDontShowFlag = false;
+	    indict.IndiCatDontShowFlag = false;
 	    moderId.CrossHairShowFalg=false;
 	    GlovalScripts.inShowFlag = false;
 	    Succes_Panel.gameObject.SetActive(true);

@@ -3,5 +3,4 @@ using UnityEngine;
 public class modernID : MonoBehaviour
 {
     public bool CrossHairShowFalg = true;
-    public bool IndiCatDontShowFlag;
 }

@@ -142,7 +142,7 @@ public class GameUITests
         Example.Run("win");
         Assert.True(ui.Succes_Panel.activeSelf && AudioListener.pause);
         Assert.Equal(0, Time.timeScale);
-        Assert.False(Example.player.Active || ui.timeUILabel.gameObject.activeSelf || ui.uiLabel.activeSelf);
+        Assert.False(Example.player.Active || Example.indicator.IndiCatDontShowFlag || ui.timeUILabel.gameObject.activeSelf || ui.uiLabel.activeSelf);
 
         ui = Start(2);
         Example.Run("change");

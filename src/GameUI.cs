@@ -93,25 +93,25 @@ public class GameUI : MonoBehaviour
     {
         string getTime = "00:00:00";
         var iMinute = (int)sec / 60;
-        var iHour = (int)sec - iMinute * 60;
-        // Formats as minutes:seconds:hundredths, and iHour holds the leftover seconds. For
-        // example, 75.5 gives iMinute 1, iHour 15 and iSecond 50, so the label reads "01:15:50".
-        var iSecond = (int)((sec - (int)sec) * 100);
-        string sMinute, sHour, sSecond;
+        var iSecond = (int)sec - iMinute * 60;
+        // Formats as minutes:seconds:hundredths. For example, 75.5 gives iMinute 1, iSecond 15 and
+        // iHundredth 50, so the label reads "01:15:50".
+        var iHundredth = (int)((sec - (int)sec) * 100);
+        string sMinute, sSecond, sHundredth;
+
+        sHundredth = iHundredth.ToString();
+        if (iHundredth < 10)
+            sHundredth = "0" + iHundredth.ToString();
 
         sSecond = iSecond.ToString();
         if (iSecond < 10)
             sSecond = "0" + iSecond.ToString();
 
-        sHour = iHour.ToString();
-        if (iHour < 10)
-            sHour = "0" + iHour.ToString();
-
         sMinute = iMinute.ToString();
         if (iMinute < 10)
             sMinute = "0" + iMinute.ToString();
 
-        getTime = sMinute + ":" + sHour + ":" + sSecond;
+        getTime = sMinute + ":" + sSecond + ":" + sHundredth;
 
         return getTime;
     }

@@ -41,7 +41,6 @@ public class Example
         ui.MobileCamera = Make("MobileCamera", false);
         GameObject world = Make("World", true);
         world.AddComponent<TasharenWater>();
-        world.AddComponent<GameManager>();
         player = world.AddComponent<PlayerController>();
         flight = world.AddComponent<FlightSystem>();
         indicator = world.AddComponent<Indicator>();

@@ -36,7 +36,6 @@ public class GameUI : MonoBehaviour
         GlovalScripts.Levelsuccesflag = false;
         GlovalScripts.LanddingSuccesFlag = false;
         GlovalScripts.landdingfindFlag = false;
-        GameManager gm = (GameManager)FindObjectOfType(typeof(GameManager));
         tarwater = (TasharenWater)FindObjectOfType(typeof(TasharenWater));
         play = (PlayerController)FindObjectOfType(typeof(PlayerController));
         flsystem = (FlightSystem)FindObjectOfType(typeof(FlightSystem));
@@ -85,13 +84,11 @@ public class GameUI : MonoBehaviour
             SoundGameOJ1.gameObject.SetActive(false);
 	    GlovalScripts.timebombflag = true;
         }
-        string elapsedTime = GetTimeString(levelTime);
-        timeUILabel.text = elapsedTime;
+        timeUILabel.text = GetTimeString(levelTime);
 
     }
     string GetTimeString(float sec)
     {
-        string getTime = "00:00:00";
         var iMinute = (int)sec / 60;
         var iSecond = (int)sec - iMinute * 60;
         // Formats as minutes:seconds:hundredths. For example, 75.5 gives iMinute 1, iSecond 15 and
@@ -111,9 +108,7 @@ public class GameUI : MonoBehaviour
         if (iMinute < 10)
             sMinute = "0" + iMinute.ToString();
 
-        getTime = sMinute + ":" + sSecond + ":" + sHundredth;
-
-        return getTime;
+        return sMinute + ":" + sSecond + ":" + sHundredth;
     }
     // Update is called once per frame
     void Update()

@@ -21,7 +21,7 @@ public class GameUI : MonoBehaviour
     {
         // Static flags keep their values across scene loads, so every level start resets them
         // here.
-        GlovalScripts.Gv_LevelNum = PlayerPrefs.GetInt("Level"); ;//关卡数
+        GlovalScripts.Gv_LevelNum = PlayerPrefs.GetInt("Level");//关卡数
 
         GlovalScripts.timebombflag = false;
         GlovalScripts.inShowFlag = true;
@@ -32,7 +32,6 @@ public class GameUI : MonoBehaviour
         GlovalScripts.changGGFlag = false;
         GlovalScripts.weapOkLocked = false;
         GlovalScripts.focusShowflag = false;
-        GlovalScripts.Levelsuccesflag = false;
         GlovalScripts.Levelsuccesflag = false;
         GlovalScripts.LanddingSuccesFlag = false;
         GlovalScripts.landdingfindFlag = false;
@@ -158,10 +157,6 @@ public class GameUI : MonoBehaviour
 
         }
 
-        if (GlovalScripts.changGGFlag)
-        {
-
-        }
         if (Mode == 2)
         {
             GlovalScripts.focusShowflag = true;
@@ -192,7 +187,7 @@ public class GameUI : MonoBehaviour
     	}
     	// This block runs every frame while paused and keeps reapplying the pause state until
     	// Resume_Button sets Mode back to 0.
-    	if (Mode == 2 && Mode!=1)
+    	if (Mode == 2)
     	{
    	    if (GlovalScripts.Gv_LevelNum == 2 || GlovalScripts.Gv_LevelNum == 3)
 	    {
